@@ -72,6 +72,8 @@ namespace TweetReaderX
             _userTweetsViewModel = new UserTweetsViewModel(_twitterHttpClient, azureOperation);
             _groupUserManager = new GroupUserManager();
 
+            OpenUrlCommand = new Command<string>(url => Xamarin.Essentials.Browser.OpenAsync(url));
+
             SelectGroupCommand = new Command<object>(obj =>
             {
                 var groupName = (string)obj;

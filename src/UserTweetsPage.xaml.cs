@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TweetReaderX
 {
-    [XamlFilePath("Main\\UserTweetsPage.xaml")]
     public partial class UserTweetsPage : ContentPage
     {
         public UserTweetsPage(UserTweetsViewModel userTweetsViewModel)

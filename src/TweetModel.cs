@@ -1,0 +1,24 @@
+using TweetReaderX.TwitterAccess;
+
+namespace TweetReaderX
+{
+    public class TweetModel
+    {
+        public TweetModel(TweetEntity tweetEntity)
+        {
+            // a retweet shows the tweet that it retweeted
+            var tweet = tweetEntity.RetweetedStatus ?? tweetEntity;
+            Id = tweet.Id;
+            ScreenName = tweet.User.ScreenName;
+            Text = tweet.Text;
+            IsRetweet = tweetEntity.RetweetedStatus != null;
+        }
+
+        public long Id { get; }
+        public string ScreenName { get; }
+        public string Text { get; }
+        public bool IsRetweet { get; }
+        public string Url => $"https://twitter.com/{ScreenName}/status/{Id}";
+        public bool IsSavedInAzure { get; set; }
+    }
+}
