@@ -10,10 +10,10 @@ public class AppTests
 
     static AppTests()
     {
-        Console.SetOut(Browser);
         Task.Run(() => Assembly.Load("Services").EntryPoint.Invoke(null, [new string[0]]));
         for (var listening = false; !listening; Thread.Sleep(100))
             try { using (new TcpClient("localhost", 5080)) listening = true; } catch (SocketException) { }
+        Console.SetOut(Browser);
     }
 
     [Fact]
