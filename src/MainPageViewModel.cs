@@ -152,6 +152,7 @@ namespace TweetReaderX
                     _groupUserManager.AddToUserDataList(userModel);
                 }
 
+                _currentGroupName = null;
                 UpdateGroupAndUserDataList(groupName);
             }
 

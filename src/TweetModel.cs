@@ -6,7 +6,6 @@ namespace TweetReaderX
     {
         public TweetModel(TweetEntity tweetEntity)
         {
-            // a retweet shows the tweet that it retweeted
             var tweet = tweetEntity.RetweetedStatus ?? tweetEntity;
             Id = tweet.Id;
             ScreenName = tweet.User.ScreenName;

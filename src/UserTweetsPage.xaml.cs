@@ -5,6 +5,8 @@ namespace TweetReaderX
 {
     public partial class UserTweetsPage : ContentPage
     {
+        private bool _appeared;
+
         public UserTweetsPage(UserTweetsViewModel userTweetsViewModel)
         {
             InitializeComponent();
@@ -17,6 +19,9 @@ namespace TweetReaderX
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            if (_appeared)
+                return;
+            _appeared = true;
             TweetListView.ItemTapped += (sender, e) =>
             {
                 var list = sender as ListView;

@@ -21,6 +21,10 @@ public class AppTests
     {
         var phone = new Phone();
         Assert.EndsWith("*Dev*  Cloud\n(refresh)\n1.  CSharp Daily  @csharp_daily\n2.  Dot Net News  @dotnet_news", phone.Screen());
+        dynamic follows = AppContext.GetData("follows");
+        follows.RemoveAt(0);
+        Assert.DoesNotContain("@dotnet_news", phone.Tap("refresh"));
+        follows.Add("dotnet_news");
         Assert.EndsWith("*Cloud*\n(refresh)\n1.  Azure Tips  @azure_tips", phone.Tap("Cloud"));
         Assert.Contains("@reader_demo\nAzure Service: http://localhost:5080/***/", phone.Tap("Info"));
     }

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 var twitter = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "twitter.json")));
 JsonNode User(JsonNode screenName) => twitter["users"].AsArray().FirstOrDefault(x => (string)x["screen_name"] == (string)screenName);
 var saved = new List<JsonNode>();
+AppContext.SetData("follows", twitter["follows"]["1"]);
 
 var app = WebApplication.Create(args);
 app.MapGet("/1.1/account/verify_credentials.json", (HttpRequest request) =>

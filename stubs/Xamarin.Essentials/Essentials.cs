@@ -1,6 +1,5 @@
 // Stand-in for the Xamarin.Essentials device API: the members that the app calls.
 using System;
-using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 
 namespace Xamarin.Essentials
@@ -13,13 +12,7 @@ namespace Xamarin.Essentials
 
     public static class Connectivity
     {
-        private static NetworkAccess? _networkAccess;
-
-        public static NetworkAccess NetworkAccess
-        {
-            get => _networkAccess ?? (NetworkInterface.GetIsNetworkAvailable() ? NetworkAccess.Internet : NetworkAccess.None);
-            set => _networkAccess = value;
-        }
+        public static NetworkAccess NetworkAccess { get; set; } = NetworkAccess.Internet;
     }
 
     public static class Browser
