@@ -74,11 +74,7 @@ namespace TweetReaderX
 
             OpenUrlCommand = new Command<string>(url => Xamarin.Essentials.Browser.OpenAsync(url));
 
-            SelectGroupCommand = new Command<object>(obj =>
-            {
-                var groupName = (string)obj;
-                UpdateGroupAndUserDataList(groupName);
-            });
+            SelectGroupCommand = new Command<string>(UpdateGroupAndUserDataList);
 
             RefreshUserDataListCommand = new Command(() =>
             {
