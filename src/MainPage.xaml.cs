@@ -37,7 +37,7 @@ namespace TweetReaderX
             if (!_alreadyAppeared)
             {
                 _alreadyAppeared = true;
-                MainPageViewModel mainPageViewModel = (MainPageViewModel)(BindingContext);
+                MainPageViewModel mainPageViewModel = (MainPageViewModel)BindingContext;
 
                 UserListView.ItemTapped += async (sender, e) =>
                 {

@@ -24,9 +24,8 @@ namespace TweetReaderX
             _appeared = true;
             TweetListView.ItemTapped += (sender, e) =>
             {
-                var list = sender as ListView;
                 // Tapping a list item clears its selection, so the same item can be tapped again.
-                if (!(sender is ListView))
+                if (!(sender is ListView list))
                     return;
                 list.ClearSelection();
             };
