@@ -5,7 +5,7 @@ namespace TweetReaderX
 {
     public partial class UserTweetsPage : ContentPage
     {
-        private bool _appeared;
+        private bool _alreadyAppeared;
 
         public UserTweetsPage(UserTweetsViewModel userTweetsViewModel)
         {
@@ -19,9 +19,9 @@ namespace TweetReaderX
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            if (_appeared)
+            if (_alreadyAppeared)
                 return;
-            _appeared = true;
+            _alreadyAppeared = true;
             TweetListView.ItemTapped += (sender, e) =>
             {
                 // Tapping a list item clears its selection, so the same item can be tapped again.
